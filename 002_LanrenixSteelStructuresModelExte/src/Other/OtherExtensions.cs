@@ -1,0 +1,33 @@
+namespace Lanrenix.SteelStructures.ModelExtensions.Other
+{
+    public static class OtherExtensions
+    {
+        /// <summary>
+        /// Moves the value up to the next multiple of threshold, e.g. 23 with step 10 gives 30, and
+        /// 30 stays 30. A threshold of zero throws a division error.
+        /// </summary>
+        public static int Round(this int value, int threshold)
+        {
+            // rounding to upper threshold
+            int remainder = value % threshold;
+            if (remainder != 0) // round up
+            {
+                // For negatives the remainder is negative, so subtracting it moves toward zero:
+                // -23 with step 10 gives -20.
+                value += value > -1 ? threshold - remainder : -remainder;
+            }
+            return value;
+        }
+
+        /// <summary>
+        /// Adds threshold minus one before cutting the remainder, e.g. 23 with step 10 gives 32 - 2
+        /// = 30. The minus one assumes whole-number steps; 20.5 with step 10 gives 29.5 - 9.5 = 20.
+        /// </summary>
+        public static double RoundWithThreshold(this double value, double threshold)
+        {
+            // rounding to upper threshold
+            double check_value = value + threshold - 1;
+            return check_value - (check_value % threshold);
+        }
+    }
+}
