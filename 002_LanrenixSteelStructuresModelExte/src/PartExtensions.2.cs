@@ -1,4 +1,5 @@
 using Lanrenix.SteelStructures.ModelExtensions;
+using Lanrenix.SteelStructures.ModelExtensions.Geometry3d;
 using System.Collections.Generic;
 using System.Linq;
 using Tekla.Structures.Geometry3d;

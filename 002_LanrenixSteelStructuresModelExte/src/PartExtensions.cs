@@ -7,7 +7,7 @@ using Tekla.Structures.Model;
 
 namespace Lanrenix.SteelStructures.ModelExtensions
 {
-    public static class PartExtensions
+    public static partial class PartExtensions
     {
         /// <summary>
         /// Box of the part's solid; the nominal solid is used unless another creation type is

@@ -45,13 +45,14 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
             }
 
             // Rows are centred on the local X axis, e.g. two Y gaps of 50 put the first row at
-            // -50.
-            double distance_y = -(total_y / 2);
-            points.Add(new Point(distance_x, distance_y));
+            // -50; column -1 is the first column, at the start offset.
+            double distance_y;
 
-            for (int c = 0; c < qty_x; c++)
+            for (int c = -1; c < qty_x; c++)
             {
-                distance_x += bolt_array.GetBoltDistX(c);
+                if (c > -1)
+                    distance_x += bolt_array.GetBoltDistX(c);
+                distance_y = -(total_y / 2);
                 points.Add(new Point(distance_x, distance_y));
 
                 // When every Y gap is zero, only one bolt per column is added and the inner loop
@@ -60,8 +61,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
                 {
                     for (int d = 0; d < qty_y; d++)
                     {
-                        // distance_y is not reset between columns, so each column continues from
-                        // the value the previous column ended on.
+                        // Each column starts again from the first row.
                         distance_y += bolt_array.GetBoltDistY(d);
                         points.Add(new Point(distance_x, distance_y));
                     }

@@ -101,7 +101,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
 
             else if (is_second_point_in)
             {
-                positive_new_segments.Add(new LineSegment(other_segment.Point2, segment.Point1));
+                positive_new_segments.Add(new LineSegment(other_segment.Point2, segment.Point2));
             }
 
             else if (distance_s1_o1 < distance_s1_o2 && distance_s2_o2 < distance_s2_o1)

@@ -121,17 +121,22 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
             {
                 VertexEnumerator vertexes = loops.Current.GetVertexEnumerator();
                 Point previous_point = null;
+                Point first_point = null;
                 while (vertexes.MoveNext())
                 {
                     Point current_point = vertexes.Current;
                     if (previous_point != null)
                     {
-                        // Each edge length is truncated to an int before summing, and the closing
-                        // edge from the last vertex back to the first is not added.
+                        // Each edge length is truncated to an int before summing.
                         perimeter += (int)Distance.PointToPoint(previous_point, current_point);
                     }
+                    else
+                        first_point = current_point;
                     previous_point = current_point;
                 }
+                // The closing edge from the last vertex back to the first.
+                if (first_point != null)
+                    perimeter += (int)Distance.PointToPoint(previous_point, first_point);
             }
             return perimeter;
         }

@@ -24,12 +24,12 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
         }
 
         /// <summary>
-        /// Parallel or antiparallel only when the angle rounds to exactly 0 or 180 at 2 digits,
-        /// e.g. 179.996 counts and 179.99 does not. The rounding_digits argument is not passed on.
+        /// Parallel or antiparallel only when the angle rounds to exactly 0 or 180 at
+        /// rounding_digits (2 by default), e.g. 179.996 counts and 179.99 does not.
         /// </summary>
         public static bool IsParallel(this Vector vector, Vector other, int rounding_digits = 2)
         {
-            return vector.GetInDegreesAngleBetween(other) == 0 || vector.GetInDegreesAngleBetween(other) == 180;
+            return vector.GetInDegreesAngleBetween(other, rounding_digits) == 0 || vector.GetInDegreesAngleBetween(other, rounding_digits) == 180;
         }
 
         public static Vector Cast(this Vector3D vector)
