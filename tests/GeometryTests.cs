@@ -151,7 +151,7 @@ public class GeometryTests
         var second_view = new View();
         new Text(view, new Point(), "A1").Insert();
         new Text(view, new Point(), "A2").Insert();
-        var drawing = new AssemblyDrawing { Layout = { SheetSize = { Height = 297, Width = 420 } } };
+        var drawing = new AssemblyDrawing { Layout = { SheetSize = { Height = 297 } } };
 
         drawing.PlaceViews(view, second_view);
 

@@ -46,7 +46,7 @@ namespace Tekla.Structures.Drawing
 
     public class SheetSize
     {
-        public double Height, Width;
+        public double Height;
     }
 
     public class Layout

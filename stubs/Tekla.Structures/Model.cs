@@ -122,8 +122,8 @@ namespace Tekla.Structures.Model
         {
             var sizes = Regex.Matches(Profile.ProfileString, @"\d+(\.\d+)?").Cast<Match>().Select(match => double.Parse(match.Value, System.Globalization.CultureInfo.InvariantCulture)).ToList();
             double height = sizes.FirstOrDefault(), width = sizes.Count > 1 ? sizes[1] : height;
-            var points = GetCenterLine(false).OfType<Point>();
-            var cs = GetCoordinateSystem();
+            var points = GetCenterLine(false).OfType<Point>().ToList();
+            var cs = GetCoordinateSystem(points.First(), points.Last());
             var axis_x = new Vector(points.Last() - points.First());
             var axis_z = cs.AxisX.Cross(cs.AxisY);
             var corners = new Point[8];
@@ -214,7 +214,7 @@ namespace Tekla.Structures.Model
 
     public class Offset
     {
-        public double Dx, Dy, Dz;
+        public double Dx;
     }
 
     public class BoltArray : ModelObject
