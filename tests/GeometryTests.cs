@@ -71,6 +71,10 @@ public class GeometryTests
         Assert.Equal(new Point(0, 0, 0), face.GetIntersection(new LineSegment(new Point(-10, 0, 0), new Point(10, 0, 0))));
         Assert.Equal(new Point(0, 20, 30), face.GetIntersection(new Line(new Point(-5, 20, 30), new Point(5, 20, 30))));
         Assert.Null(face.GetIntersection(new Line(new Point(-5, 80, 0), new Point(5, 80, 0))));
+        var top = solid.GetFaces().First(each => each.Normal.Z > 0);
+        Assert.False(top.IsPointInside(new Point(1500, 0, 100)));
+        Assert.Null(top.GetIntersection(new Line(new Point(1500, 0, 0), new Point(1500, 0, 1))));
+        Assert.Equal(new Point(500, 0, 100), top.GetIntersection(new Line(new Point(500, 0, 0), new Point(500, 0, 1))));
     }
 
     [Fact]
@@ -114,8 +118,11 @@ public class GeometryTests
 
         Assert.Equal((new Point(2.5, -2.5, 1), new Point(2.5, -2.5, 1)), (point, copy));
         Assert.Equal(new Point(5, 2, -1), new Point(0, 0, 0).GetCenterPoint(new Point(10, 4, -2)));
-        var points_box = new List<Point> { new Point(1, 2, 3), new Point(-1, 5, -2) }.GetAABB(MatrixFactory.ByCoordinateSystems(new CoordinateSystem(), new CoordinateSystem()));
-        Assert.Equal((new Point(-1, 0, -2), new Point(1, 5, 3)), (points_box.MinPoint, points_box.MaxPoint));
+        var identity = MatrixFactory.ByCoordinateSystems(new CoordinateSystem(), new CoordinateSystem());
+        var points_box = new List<Point> { new Point(40, 60, 50), new Point(10, 20, 30) }.GetAABB(identity);
+        var point_box = new List<Point> { new Point(7, 8, 9) }.GetAABB(identity);
+        Assert.Equal((new Point(10, 20, 30), new Point(40, 60, 50)), (points_box.MinPoint, points_box.MaxPoint));
+        Assert.Equal((new Point(7, 8, 9), new Point(7, 8, 9)), (point_box.MinPoint, point_box.MaxPoint));
         Assert.Equal(5, new Point(0, 0, 5).GetDistance(new GeometricPlane()));
         Assert.Equal(5, new Point(0, 3, 4).GetDistance(new Line(new Point(), new Point(1, 0, 0))));
         Assert.Equal((new Point(2, 3, 4), new Point(2, 3, 4)), ((Point)contour_point, moved));

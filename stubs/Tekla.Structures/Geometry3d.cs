@@ -68,7 +68,7 @@ namespace Tekla.Structures.Geometry3d
 
     public class AABB
     {
-        public Point MinPoint = new Point(), MaxPoint = new Point();
+        public Point MinPoint = new Point(double.MaxValue, double.MaxValue, double.MaxValue), MaxPoint = new Point(double.MinValue, double.MinValue, double.MinValue);
 
         public AABB() { }
         public AABB(Point min, Point max) { MinPoint = new Point(min); MaxPoint = new Point(max); }

@@ -100,17 +100,17 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
         public static bool IsPointInside(this Face face, Point point, double tolerance = 0.01)
         {
             List<LineSegment> edges = face.GetEdges();
-            // Casts a ray 100000 long each way along the first edge's direction and counts edge
+            // Casts a ray 100000 long one way along the first edge's direction and counts edge
             // crossings; the range assumes model extents stay within that length.
             Vector direction = edges.First().GetDirectionVector();
             direction.Normalize(100000.00);
 
-            LineSegment segment = new LineSegment(point + (Point)direction, point - (Point)direction);
+            LineSegment segment = new LineSegment(point, point + (Point)direction);
 
             int intersections = edges.Count(edge => edge.IsIntersect(segment, tolerance));
 
-            // Returns false on zero crossings as well as on an odd count.
-            return intersections > 0 && intersections % 2 == 0;
+            // An odd count of crossings means the point is inside.
+            return intersections % 2 == 1;
         }
 
         public static int GetFacePerimeter(this Face face)

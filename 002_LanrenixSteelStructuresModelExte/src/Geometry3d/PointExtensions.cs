@@ -61,8 +61,8 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
         }
 
         /// <summary>
-        /// Box of the points after the matrix transform. It starts from a default AABB rather than
-        /// the first point, so the result depends on that starting box.
+        /// Box of the points after the matrix transform. It starts from a default AABB, which the
+        /// first point sets on both ends.
         /// </summary>
         public static AABB GetAABB(this List<Point> points, Matrix matrix)
         {
@@ -71,21 +71,19 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
             {
                 Point transformedPoint = matrix.Transform(point);
 
-                // The else-if means a point that lowers the minimum on an axis is not checked
-                // against the maximum on that axis.
                 if (transformedPoint.X < aabb.MinPoint.X)
                     aabb.MinPoint.X = transformedPoint.X;
-                else if (transformedPoint.X > aabb.MaxPoint.X)
+                if (transformedPoint.X > aabb.MaxPoint.X)
                     aabb.MaxPoint.X = transformedPoint.X;
 
                 if (transformedPoint.Y < aabb.MinPoint.Y)
                     aabb.MinPoint.Y = transformedPoint.Y;
-                else if (transformedPoint.Y > aabb.MaxPoint.Y)
+                if (transformedPoint.Y > aabb.MaxPoint.Y)
                     aabb.MaxPoint.Y = transformedPoint.Y;
 
                 if (transformedPoint.Z < aabb.MinPoint.Z)
                     aabb.MinPoint.Z = transformedPoint.Z;
-                else if (transformedPoint.Z > aabb.MaxPoint.Z)
+                if (transformedPoint.Z > aabb.MaxPoint.Z)
                     aabb.MaxPoint.Z = transformedPoint.Z;
             });
 
