@@ -173,6 +173,6 @@ public class GeometryTests
         Assert.Equal(new[] { "a", "b" }, new ArrayList { "a", 1, "b" }.GetEnumerator().ToEnumerable<string>());
         Assert.Equal(new[] { 1, 2 }, ((IEnumerable<int>)new List<int> { 1, 2 }).GetEnumerator().ToEnumerable());
         Assert.Equal((30, 30, -20), (23.Round(10), 30.Round(10), (-23).Round(10)));
-        Assert.Equal((30.0, 20.0), (23.0.RoundWithThreshold(10), 20.5.RoundWithThreshold(10)));
+        Assert.Equal((30.0, 30.0, 30.0, 2.5, -20.0), (23.0.RoundWithThreshold(10), 20.5.RoundWithThreshold(10), 30.0.RoundWithThreshold(10), 2.3.RoundWithThreshold(0.5), (-20.0).RoundWithThreshold(10)));
     }
 }

@@ -20,14 +20,13 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Other
         }
 
         /// <summary>
-        /// Adds threshold minus one before cutting the remainder, e.g. 23 with step 10 gives 32 - 2
-        /// = 30. The minus one assumes whole-number steps; 20.5 with step 10 gives 29.5 - 9.5 = 20.
+        /// Moves the value up to the next multiple of threshold, e.g. 23 with step 10 gives 30,
+        /// 2.3 with step 0.5 gives 2.5, and 30 stays 30.
         /// </summary>
         public static double RoundWithThreshold(this double value, double threshold)
         {
             // rounding to upper threshold
-            double check_value = value + threshold - 1;
-            return check_value - (check_value % threshold);
+            return System.Math.Ceiling(value / threshold) * threshold;
         }
     }
 }
