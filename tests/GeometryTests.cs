@@ -48,8 +48,10 @@ public class GeometryTests
         }
 
         Assert.Equal("0-20 50-100 / 20-50", substract(20, 50));
-        Assert.Equal("0-50 / ", substract(50, 150));
-        Assert.Equal("50-100 / ", substract(-50, 50));
+        Assert.Equal("0-50 / 50-100", substract(50, 150));
+        Assert.Equal("0-50 / 50-100", substract(150, 50));
+        Assert.Equal("50-100 / 0-50", substract(-50, 50));
+        Assert.Equal("50-100 / 0-50", substract(50, -50));
         Assert.Equal(" / 0-100", substract(-50, 150));
         Assert.Equal("0-100 / ", substract(200, 300));
     }

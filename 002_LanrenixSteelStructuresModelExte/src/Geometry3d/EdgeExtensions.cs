@@ -94,14 +94,15 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
                 negative_new_segments.Add(new LineSegment(other_segment.Point1, other_segment.Point2));
             }
 
-            else if (is_first_point_in)
+            // Only one end of the other segment lies on this one: its end outside covers the end of
+            // this segment nearer to it.
+            else if (is_first_point_in || is_second_point_in)
             {
-                positive_new_segments.Add(new LineSegment(segment.Point1, other_segment.Point1));
-            }
+                Point inside = is_first_point_in ? other_segment.Point1 : other_segment.Point2;
+                bool covers_first = is_first_point_in ? distance_s1_o2 < distance_s2_o2 : distance_s1_o1 < distance_s2_o1;
 
-            else if (is_second_point_in)
-            {
-                positive_new_segments.Add(new LineSegment(other_segment.Point2, segment.Point2));
+                positive_new_segments.Add(covers_first ? new LineSegment(inside, segment.Point2) : new LineSegment(segment.Point1, inside));
+                negative_new_segments.Add(covers_first ? new LineSegment(segment.Point1, inside) : new LineSegment(inside, segment.Point2));
             }
 
             else if (distance_s1_o1 < distance_s1_o2 && distance_s2_o2 < distance_s2_o1)
