@@ -86,6 +86,7 @@ public class BeamTests : IDisposable
         Assert.Equal(0, along_x.GetInDegreesAngle(twin));
         Assert.Equal(0, in_plane.GetWithXYPlaneAngleInDegress());
         Assert.Equal(30, rising.GetWithXYPlaneAngleInDegress());
+        Assert.Equal(90, vertical.GetInDegressAngle(new GeometricPlane()));
         Assert.Equal(45, in_plane.GetInDegressAngle(new GeometricPlane()));
         Assert.True(vertical.IsBeamVertical(new Vector(0, 0, 1)) && !vertical.IsBeamHorizontal(new Vector(0, 0, 1)));
         Assert.True(along_x.IsBeamHorizontal(new Vector(0, 0, 1)) && !along_x.IsBeamVertical(new Vector(0, 0, 1)));

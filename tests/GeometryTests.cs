@@ -34,6 +34,7 @@ public class GeometryTests
         Assert.Equal((1000.0, new Point(500, 50, -100), new Vector(1000, 0, 0)), (edge.GetLength(), edge.GetCenterPoint(), edge.GetDirection()));
         Assert.True(EdgeExtensions.IsBelong(segment, new LineSegment(new Point(20, 0, 0), new Point(60, 0, 0))));
         Assert.False(EdgeExtensions.IsBelong(segment, new LineSegment(new Point(20, 0, 0), new Point(60, 1, 0))));
+        Assert.True(EdgeExtensions.IsBelong(new LineSegment(new Point(0.1, 0.2, 0), new Point(0.7, 0.4, 0)), new LineSegment(new Point(0.4, 0.3, 0), new Point(1.3, 0.6, 0))));
         Assert.Equal(new[] { segment.Point1, segment.Point2 }, segment.GetPoints());
     }
 
@@ -83,6 +84,7 @@ public class GeometryTests
     public void Face_perimeter_closes_each_loop()
     {
         Assert.Equal(600, solid.GetFaces().First().GetFacePerimeter());
+        Assert.Equal(2201, Build.Beam(new Point(0, 0, 0), new Point(1000.6, 0, 0)).GetSolid().GetFaces().First(face => face.Normal.Z > 0).GetFacePerimeter());
     }
 
     [Fact]
@@ -132,6 +134,7 @@ public class GeometryTests
         Assert.Equal(new Point(9, 8, 7), contour_point);
         Assert.Equal(90, new Vector(1, 0, 0).GetInDegreesAngleBetween(new Vector(0, 1, 0)));
         Assert.Equal(45, new Vector(1, 0, 1).GetInDegreesAngleBetween(new GeometricPlane(new Point(0, 0, 9), new Vector(0, 0, 1))));
+        Assert.Equal(90, new Vector(0, 0, 2).GetInDegreesAngleBetween(new GeometricPlane(new Point(0, 0, 9), new Vector(0, 0, 1))));
         Assert.True(new Vector(1, 0, 0).IsParallel(new Vector(-2, 0, 0)));
         Assert.False(new Vector(1, 0, 0).IsParallel(new Vector(1, 1, 0)));
         Assert.Equal(new Vector(0, 0, 5), new Vector(0, 0, 2).GetNormal(5));

@@ -26,8 +26,10 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         {
             beam.GetCenterLine(out Line line);
             // Angle between the center line and its own projection on the plane, i.e. its tilt out
-            // of the plane.
-            Vector projection = (Tekla.Structures.Geometry3d.Projection.LineToPlane(line, plane)).Direction;
+            // of the plane. A line perpendicular to the plane projects to a point: 90 degrees.
+            Vector projection = (Tekla.Structures.Geometry3d.Projection.LineToPlane(line, plane))?.Direction;
+            if (projection == null || projection.GetLength() == 0)
+                return 90;
             return projection.GetInDegreesAngleBetween(line.Direction, rounding_digits);
         }
 

@@ -16,7 +16,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Drawing
 
             while (enumerator.MoveNext())
             {
-                yield return (T)Convert.ChangeType(enumerator.Current, typeof(T));
+                yield return (T)(object)enumerator.Current;
             }
         }
 

@@ -39,10 +39,10 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
         public static bool IsBelong(this LineSegment segment, LineSegment other_segment)
         {
             Line line = new Line(segment);
-            // Requires an exact sum of zero with no tolerance, so floating-point noise makes
-            // collinear segments fail the test.
+            // Allows the same 0.01 as the point test, so floating-point noise keeps collinear
+            // segments belonging.
             return Distance.PointToLine(other_segment.Point1, line) +
-                   Distance.PointToLine(other_segment.Point2, line) == 0;
+                   Distance.PointToLine(other_segment.Point2, line) < 0.01;
         }
         /// <summary>
         /// Returns the leftover parts of this segment as the first list and the removed part as the

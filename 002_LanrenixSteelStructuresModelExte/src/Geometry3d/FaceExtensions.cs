@@ -115,7 +115,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
 
         public static int GetFacePerimeter(this Face face)
         {
-            int perimeter = 0;
+            double perimeter = 0;
             LoopEnumerator loops = face.GetLoopEnumerator();
             while (loops.MoveNext())
             {
@@ -127,8 +127,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
                     Point current_point = vertexes.Current;
                     if (previous_point != null)
                     {
-                        // Each edge length is truncated to an int before summing.
-                        perimeter += (int)Distance.PointToPoint(previous_point, current_point);
+                        perimeter += Distance.PointToPoint(previous_point, current_point);
                     }
                     else
                         first_point = current_point;
@@ -136,9 +135,10 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
                 }
                 // The closing edge from the last vertex back to the first.
                 if (first_point != null)
-                    perimeter += (int)Distance.PointToPoint(previous_point, first_point);
+                    perimeter += Distance.PointToPoint(previous_point, first_point);
             }
-            return perimeter;
+            // Only the sum is rounded to a whole number.
+            return (int)Math.Round(perimeter);
         }
     }
 }

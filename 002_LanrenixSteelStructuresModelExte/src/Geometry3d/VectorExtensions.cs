@@ -13,12 +13,15 @@ namespace Lanrenix.SteelStructures.ModelExtensions.Geometry3d
 
         /// <summary>
         /// Angle between the vector and its projection onto the plane. Both vector ends are
-        /// projected so the plane's offset from the origin cancels out.
+        /// projected so the plane's offset from the origin cancels out. A vector perpendicular to
+        /// the plane projects to zero and gives 90.
         /// </summary>
         public static double GetInDegreesAngleBetween(this Vector vector, GeometricPlane plane, int rounding_digits = 2)
         {
             Vector projection_vector = new Vector(
                 Projection.PointToPlane(vector, plane) - Projection.PointToPlane(new Point(), plane));
+            if (projection_vector.GetLength() == 0)
+                return 90;
 
             return Math.Round(vector.GetAngleBetween(projection_vector) * 180 / Math.PI, rounding_digits);
         }
