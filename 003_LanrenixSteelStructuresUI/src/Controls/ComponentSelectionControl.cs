@@ -64,9 +64,9 @@ namespace Lanrenix.SteelStructures.UI.Controls
         private void user_control_loaded(object sender, RoutedEventArgs e)
         {
             // Seeding the cache first means the selection made in the loop below finds this object
-            // instead of creating a fresh one.
+            // instead of creating a fresh one; a later load puts the bound object in again.
             if (ComponentProperties != null)
-                component_properties.Add(ComponentProperties.GetType(), ComponentProperties);
+                component_properties[ComponentProperties.GetType()] = ComponentProperties;
 
             selection_box = FindName("cbSelection") as RadComboBox;
             selection_box.Items.Clear();
@@ -81,7 +81,12 @@ namespace Lanrenix.SteelStructures.UI.Controls
         private void b_properties_click(object sender, RoutedEventArgs e)
         {
             if (ComponentProperties != null)
+            {
                 ComponentProperties = ChangeComponentProperties?.Invoke(ComponentProperties);
+                // The cache keeps what the handler returned, so switching back finds the edited object.
+                if (ComponentProperties != null)
+                    component_properties[ComponentProperties.GetType()] = ComponentProperties;
+            }
         }
         
         private void cb_selection_selection_changed(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
