@@ -26,11 +26,8 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         {
             beam.GetCenterLine(out Line line);
             // Angle between the center line and its own projection on the plane, i.e. its tilt out
-            // of the plane. A line perpendicular to the plane projects to a point: 90 degrees.
-            Vector projection = (Tekla.Structures.Geometry3d.Projection.LineToPlane(line, plane))?.Direction;
-            if (projection == null || projection.GetLength() == 0)
-                return 90;
-            return projection.GetInDegreesAngleBetween(line.Direction, rounding_digits);
+            // of the plane; the vector's angle to the plane gives 90 for a perpendicular line.
+            return line.Direction.GetInDegreesAngleBetween(plane, rounding_digits);
         }
 
         public static bool IsBeamVertical(this Beam beam, Vector axis_z)
