@@ -23,14 +23,13 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         {
             // Only the first and last centre-line points are used, so intermediate points are
             // ignored.
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
-            var second_method_points = (beam as Part).GetCenterLine(true).ToArray();
+            var points = beam.GetCenterLine(false).OfType<Point>();
             line = new Line(points.First(), points.Last());
         }
 
         public static void GetCenterLinePoints(this Beam beam, out Point first_point, out Point second_point)
         {
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
             first_point = points.First();
             second_point = points.Last();
         }
@@ -43,14 +42,14 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         {
 
             points = matrix == null ?
-                                    (beam as Part).GetCenterLine(false).OfType<Point>().ToArray() :
-                                    (beam as Part).GetCenterLine(false).OfType<Point>().Select(point => matrix.Transform(point)).ToArray();
+                                    beam.GetCenterLine(false).OfType<Point>().ToArray() :
+                                    beam.GetCenterLine(false).OfType<Point>().Select(point => matrix.Transform(point)).ToArray();
 
         }
 
         public static void GetCenterLine(this Beam beam, out Line line, out Point first_point, out Point second_point)
         {
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
             first_point = points.First();
             second_point = points.Last();
             line = new Line(first_point, second_point);
@@ -63,7 +62,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         public static void GetCenterLine(this Beam beam, out Line line, out Point center_point, Matrix matrix = null)
         {
 
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
 
             if (matrix != null)
                 points = points.Select(point => matrix.Transform(point));
@@ -80,7 +79,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         public static void GetDirection(this Beam beam, out Vector direction, double? length = null)
         {
 
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
 
             direction = new Vector(points.Last() - points.First());
 
@@ -90,7 +89,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions
 
         public static Vector GetDirection(this Beam beam, double? length = null)
         {
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
             var direction = new Vector(points.Last() - points.First());
             if (length.HasValue)
                 direction.Normalize(length.Value);
@@ -100,20 +99,20 @@ namespace Lanrenix.SteelStructures.ModelExtensions
 
         public static void GetCenterSegment(this Beam beam, out LineSegment segment)
         {
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
 
             segment = new LineSegment(points.First(), points.Last());
         }
 
         public static void GetCenterPoint(this Beam beam, out Point point)
         {
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
             point = points.First().GetCenterPoint(points.Last());
         }
 
         public static Point GetCenterPoint(this Beam beam)
         {
-            var points = (beam as Part).GetCenterLine(false).OfType<Point>();
+            var points = beam.GetCenterLine(false).OfType<Point>();
 
             return points.First().GetCenterPoint(points.Last());
 
@@ -122,7 +121,7 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         public static void GetCenterLineWithPoints(this Beam beam, out Line line, out Point[] points, out Point center_point)
         {
 
-            points = (beam as Part).GetCenterLine(false).OfType<Point>().ToArray();
+            points = beam.GetCenterLine(false).OfType<Point>().ToArray();
 
             line = new Line(points.First(), points.Last());
             center_point = points.First().GetCenterPoint(points.Last());
@@ -172,11 +171,11 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         /// intersection point towards each beam's centre, so it depends on which side of the
         /// crossing each beam lies.
         /// </summary>
-        public static double GetInDegreesAngle(this Beam @this, Beam other)
+        public static double GetInDegreesAngle(this Beam beam, Beam other)
         {
 
-            @this.GetCenterLine(out var this_line, out var p1, null);
-            other.GetCenterLine(out var line, out var p2, null);
+            beam.GetCenterLine(out var this_line, out var this_center_point, null);
+            other.GetCenterLine(out var line, out var other_center_point, null);
 
 
             double angle = this_line.Direction.GetInDegreesAngleBetween(line.Direction, 2);
@@ -187,8 +186,8 @@ namespace Lanrenix.SteelStructures.ModelExtensions
             // Parallel lines return early, which keeps the intersection from being null here.
             var intersect_point = Intersection.LineToLine(this_line, line).GetCenterPoint();
 
-            var vector_1 = new Vector(p1 - Projection.PointToLine(intersect_point, this_line));
-            var vector_2 = new Vector(p2 - Projection.PointToLine(intersect_point, line));
+            var vector_1 = new Vector(this_center_point - Projection.PointToLine(intersect_point, this_line));
+            var vector_2 = new Vector(other_center_point - Projection.PointToLine(intersect_point, line));
 
             angle = vector_1.GetInDegreesAngleBetween(vector_2, 2);
 
