@@ -13,8 +13,8 @@ namespace Lanrenix.SteelStructures.ModelExtensions
             var children = component.GetChildren();
             while (children.MoveNext())
             {
-                if (children.Current is Part c)
-                    yield return c;
+                if (children.Current is Part part)
+                    yield return part;
             }
         }
     }

@@ -202,9 +202,9 @@ namespace Lanrenix.SteelStructures.ModelExtensions
         public static double GetWithXYPlaneAngleInDegress(this Beam beam)
         {
 
-            var plan = new GeometricPlane(TSWorkPlaneHandler.TSWorkPlaneHandler.Current.GetCurrentCoordinateSystem());
+            var plane = new GeometricPlane(TSWorkPlaneHandler.TSWorkPlaneHandler.Current.GetCurrentCoordinateSystem());
 
-            return beam.GetInDegressAngle(plan, 2);
+            return beam.GetInDegressAngle(plane, 2);
         }
 
     }

@@ -43,7 +43,7 @@ namespace Lanrenix.SteelStructures.UI.Controls
         /// Static, so one subscriber serves every instance of the control; it receives
         /// ComponentType, which stays NotInitialized unless set.
         /// </summary>
-        public delegate System.Collections.Generic.IEnumerable<SubComponentData> GetComponentsDataRequestHandler(ComponentTypesEnum component_type);
+        public delegate IEnumerable<SubComponentData> GetComponentsDataRequestHandler(ComponentTypesEnum component_type);
         public static event GetComponentsDataRequestHandler GetComponentsData;
 
         public delegate ComponentPropertiesBase ChangeComponentPropertiesRequestHandler(ComponentPropertiesBase properties);

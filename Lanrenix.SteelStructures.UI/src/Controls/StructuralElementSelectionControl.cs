@@ -90,14 +90,14 @@ namespace Lanrenix.SteelStructures.UI.Controls
                 // screen coordinates and shifted 227 left and 30 down; for example, a button at
                 // (300, 10) in a control whose origin lies on screen at (100, 200) gives (173,
                 // 240).
-                var p = SelectButton.TransformToAncestor(this).Transform(new Point());
-                p = PointToScreen(p);
-                p.X -= 227;
-                p.Y += 30;
+                var position = SelectButton.TransformToAncestor(this).Transform(new Point());
+                position = PointToScreen(position);
+                position.X -= 227;
+                position.Y += 30;
 
                 // Runs synchronously; the handler may edit the element through the args, so the
                 // text below is read after it returns.
-                ChangeStandardItem.Invoke(selection_args, p);
+                ChangeStandardItem.Invoke(selection_args, position);
 
                 StandardItemTextBlock.Text = StructuralElement?.ToString();
 
